@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace Calvalin.SOLDAFEN
@@ -36,7 +37,7 @@ namespace Calvalin.SOLDAFEN
         /// 400s radio, 600s custom and 1000s manager. Codes named Info share these ranges with
         /// errors.
         /// </summary>
-        public enum ErrorCode : int
+        public enum Result : int
         {
             // Success, no error
             Success = 0,
@@ -67,6 +68,8 @@ namespace Calvalin.SOLDAFEN
             GeneralErrorAtError = 11,
             // Plugin expected a callback function and no callback function pointer was given
             GeneralErrorMissingCallback = 12,
+            // The device is already open, a second open is refused
+            GeneralErrorDeviceAlreadyOpen = 13,
 
             // Unspecified error
             GeneralErrorUnknown = 99,
@@ -229,7 +232,7 @@ namespace Calvalin.SOLDAFEN
         }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi), Serializable]
-        public struct EcpAtResult
+        public struct AtResult
         {
             /// <summary>
             /// The int-backed enum marshals as a 4-byte integer. Its values must stay equal to the
@@ -245,7 +248,7 @@ namespace Calvalin.SOLDAFEN
             public string data;
         }
        
-        public enum EcpLogType : int
+        public enum LogType : int
         {
             /// <summary>
             /// Each type uses its own single bit so that types can be combined into masks. A new
@@ -275,6 +278,121 @@ namespace Calvalin.SOLDAFEN
             /// but not any type placed above bit 15.
             /// </summary>
             MaskAll = 0xffff 
+        }
+
+        public enum DescriptorMode : int
+        {
+            Normal,
+            Engineering
+        }
+
+        public enum RadioMode : int
+        {
+            Invalid,
+            Offline,
+            Online
+        }
+
+        public enum DeviceConnectionType : int
+        {
+            Serial,
+            Socket
+        }
+
+        /// <summary>
+        /// The event types of the native update callback, in the plugin's numbering.
+        /// </summary>
+        public enum UpdateEvent : int
+        {
+            Begin,
+            BeginConfirmationNeeded,
+            Progress,
+            Success,
+            Failed,
+            RestartConfirmationNeeded,
+            RestartNotified,
+            Installing,
+            BeginResume,
+            BeginResumeConfirmationNeeded,
+            DeviceLost,
+            ReceivedUpdatePackages
+        }
+
+        /// <summary>
+        /// The events that EcpManager dispatches to the application.
+        /// </summary>
+        public enum GuiEvent
+        {
+            Init,
+            Resume,
+            Warning,
+            Updating,
+            Success,
+            Failed,
+            Reboot,
+            Installing,
+            DeviceLost,
+            UnknownError
+        }
+
+        public enum PlatformType
+        {
+            Invalid,
+            U335,
+            M570,
+            M5730
+        }
+
+        public enum CidType
+        {
+            Invalid,
+            Prototype177,
+            Commercial189,
+            Commercial190
+        }
+
+        public enum RadioAntennaPath : int
+        {
+            Main,
+            Diversity,
+            MainAndDiversity
+        }
+
+        public enum RadioGsmTransmitMode : int
+        {
+            Switched
+        }
+
+        /// <summary>
+        /// Band numbers as the plugin reports them.
+        /// </summary>
+        public enum RadioBand : int
+        {
+        }
+
+        public enum RadioModulation : int
+        {
+        }
+
+        /// <summary>
+        /// One channel of an RSSI scan. With MainAndDiversity both value lists are filled.
+        /// </summary>
+        public class RssiScanResult
+        {
+            public RadioBand band;
+            public int channel;
+            public int numberOfSamples;
+            public RadioAntennaPath path;
+            public List<float> mainValues;
+            public List<float> diversityValues;
+        }
+
+        public class TransmitData
+        {
+            public RadioBand band;
+            public int channel;
+            public RadioModulation modulation;
+            public int powerLevel;
         }
     }
 }

@@ -895,7 +895,7 @@ namespace Calvalin.SOLDAFEN.ECP
 
                 // Logging is configured only when a file name is given and the log type is not
                 // None.
-                if (null != logFileName && LogType.None != logtype)
+                if (null != logFileName && LogType.MaskNone != logtype)
                 {
                     byte[] logFile = Encoding.ASCII.GetBytes(logFileName == null ? "" : logFileName);
                     result = (Result)EcpSetLogFile(logFile);
