@@ -4,11 +4,13 @@ BUILD = build
 XBUILD = xbuild /nologo /verbosity:minimal
 
 all: $(BUILD)/ecp.dll
-	$(XBUILD) src/ECP/ECP.csproj
+	$(XBUILD) src/MupdaterGui/MupdaterGui.csproj
 
 $(BUILD)/ecp.dll: stubs/ecp/ecp.c
 	mkdir -p $(BUILD)
 	gcc -shared -fPIC -O2 -o $@ $<
+	# the program embeds it: xbuild rebuilds resources only when the .resx is newer
+	touch src/MupdaterGui/Properties/Resources.resx
 
 test: all
 	$(XBUILD) tests/Tests.csproj

@@ -142,7 +142,8 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
             // This blocks the calling thread until the result form closes.
             resultForm.ShowDialog();
             //When the message box closed, we hide ecpwindow which is the parent of messagebox
-            this.Hide();
+            //The window belongs to its own thread, so it is hidden there
+            this.Invoke(new MethodInvoker(this.Hide));
         }
         /***
          * Used to display child form consistently

@@ -224,9 +224,10 @@ EXPORT int EcpDeviceOpenEx(struct open_parameters_ex *parameters, int *handle)
     return done("EcpDeviceOpenEx", open_device(handle));
 }
 
+/* With no device open there is nothing to close; another handle than the open one is refused. */
 EXPORT int EcpDeviceClose(int handle)
 {
-    if (!opened(handle))
+    if (open_handle != 0 && !opened(handle))
         return done("EcpDeviceClose", DeviceErrorInvalidHandle);
     open_handle = 0;
     return done("EcpDeviceClose", Success);
@@ -435,9 +436,10 @@ EXPORT int EcpUpdateAllowRestart(int handle, int allow)
     return done("EcpUpdateAllowRestart", Success);
 }
 
+/* Like close, a cancel with no device open has nothing to stop. */
 EXPORT int EcpUpdateCancel(int handle)
 {
-    if (!opened(handle))
+    if (open_handle != 0 && !opened(handle))
         return done("EcpUpdateCancel", DeviceErrorInvalidHandle);
     cancelled = 1;
     return done("EcpUpdateCancel", Success);
