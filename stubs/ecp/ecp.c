@@ -151,14 +151,27 @@ static int profile_flag(const char *name)
     return profile_get(name, value, sizeof value) && atoi(value) != 0;
 }
 
+#define MAX_BANDS 128
+
+/* Reads the profile's comma-separated band list into bands; returns how many there are. */
+static unsigned int read_bands(int *bands)
+{
+    char text[256], *item;
+    unsigned int count = 0;
+
+    if (profile_get("bands", text, sizeof text))
+        for (item = strtok(text, ","); item != NULL; item = strtok(NULL, ","))
+            bands[count++] = atoi(item);
+    return count;
+}
+
 static int band_supported(int band)
 {
-    char bands[256], *item;
+    int bands[MAX_BANDS];
+    unsigned int count = read_bands(bands), i;
 
-    if (!profile_get("bands", bands, sizeof bands))
-        return 0;
-    for (item = strtok(bands, ","); item != NULL; item = strtok(NULL, ","))
-        if (atoi(item) == band)
+    for (i = 0; i < count; i++)
+        if (bands[i] == band)
             return 1;
     return 0;
 }
@@ -323,17 +336,12 @@ EXPORT int EcpAtSend(int handle, const char *atCommand, int timeOut, struct at_r
 
 EXPORT int EcpRadioGetSupportedBandsEx(int handle, int antenna, int **list, unsigned int *size)
 {
-    char bands[256], *item;
-
     if (!opened(handle))
         return done("EcpRadioGetSupportedBandsEx", DeviceErrorInvalidHandle);
     if (antenna < PathMain || antenna > PathMainAndDiversity)
         return done("EcpRadioGetSupportedBandsEx", GeneralErrorInvalidParameter);
-    *size = 0;
-    *list = malloc(sizeof bands * sizeof(int));
-    if (profile_get("bands", bands, sizeof bands))
-        for (item = strtok(bands, ","); item != NULL; item = strtok(NULL, ","))
-            (*list)[(*size)++] = atoi(item);
+    *list = malloc(MAX_BANDS * sizeof(int));
+    *size = read_bands(*list);
     return done("EcpRadioGetSupportedBandsEx", Success);
 }
 
