@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Calvalin.SOLDAFEN.ECP;
 using Calvalin.SOLDAFEN.MupdaterGui;
@@ -160,6 +161,58 @@ namespace Calvalin.SOLDAFEN.Tests
                 window.SetProgressBar(250);
                 Assert.AreEqual(20, bar.Value);
             }
+        }
+
+        [Test]
+        public void UpdatingEventsBeforeTheWindowShowsMoveTheOneUpdateWindow()
+        {
+            UpdateController controller = new UpdateController(false, false, false, 0);
+            WaitForForm<Loading>();
+            controller.GuiEvent_OnChange(GuiEvent.Updating, null, null, 0);
+            controller.GuiEvent_OnChange(GuiEvent.Updating, null, null, 50);
+            UpdateWindow window = WaitForForm<UpdateWindow>();
+            Assert.AreEqual(20, ((ProgressBar)window.Controls["progressBarUpdating"]).Value);
+            window.Invoke(new MethodInvoker(Application.ExitThread));
+        }
+
+        [Test]
+        public void FillUpProgressBarStepsTheBarOnTheWindowThread()
+        {
+            UpdateWindow window = new UpdateWindow();
+            new Thread(() => { window.Show(); Application.Run(window); }).Start();
+            ProgressBar bar = (ProgressBar)WaitForForm<UpdateWindow>().Controls["progressBarUpdating"];
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                window.FillUpProgressBar(40);
+                for (int i = 0; i < 20 && bar.Value < 40; i++)
+                {
+                    Thread.Sleep(50);
+                }
+                Assert.AreEqual(40, bar.Value);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+                window.Invoke(new MethodInvoker(Application.ExitThread));
+            }
+        }
+
+        /// <summary>
+        /// Waits up to 5 s for a visible form of type T, shown on a thread of its own.
+        /// </summary>
+        private static T WaitForForm<T>() where T : Form
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated);
+                if (form != null)
+                {
+                    return form;
+                }
+                Thread.Sleep(50);
+            }
+            throw new TimeoutException(typeof(T).Name + " was not shown");
         }
     }
 }

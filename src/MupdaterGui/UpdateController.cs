@@ -105,9 +105,9 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
                     case GuiEvent.Updating:
                         if (!isSilentMode)
                         {
-                            if (!updateWindow.Visible)
+                            if (threadUpdateWindow == null)
                             {
-                                //If updateWindow is hidden
+                                //If updateWindow is not opened yet
                                 //open update window in different context thread
                                 threadUpdateWindow = new Thread(new ThreadStart(OpenUpdateWindow));
                                 threadUpdateWindow.Start();
@@ -382,7 +382,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
         private void OpenUpdateWindow()
         {
             updateWindow.StartPosition = FormStartPosition.CenterScreen;
-            // Show before Run makes Visible true, so later Updating events only set the bar.
+            // Show before Run makes Visible true, so the result form is shown over this window.
             updateWindow.Show();
             updateWindow.Activate();
             //Open update window in different context thread to allow

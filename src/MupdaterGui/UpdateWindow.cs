@@ -45,7 +45,8 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
                 //enter installing phase
                 Thread thread = new Thread(new ThreadStart(FillProgressBarInstallationPhase));
                 // The installing fill runs on its own thread at 2 s per step, so this call returns
-                // at once. From 40, reaching 59 takes about 38 s.
+                // at once. From 40, reaching 59 takes about 38 s. It does not keep the process alive.
+                thread.IsBackground = true;
                 thread.Start();
             }
             else if (60 == progress)
@@ -53,6 +54,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
                 //enter rebooting phase
                 Thread thread = new Thread(new ThreadStart(FillProgressBarRebootingPhase));
                 // The rebooting fill steps every 2 s. From 60, reaching 99 takes about 78 s.
+                thread.IsBackground = true;
                 thread.Start();
             }
             else
@@ -60,7 +62,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
                 // Other values are filled synchronously on the caller's thread at 50 ms per step.
                 while (progressBarUpdating.Value < progress)
                 {
-                    progressBarUpdating.Value += 1;
+                    StepProgressBar(progress);
                     Thread.Sleep(50);
                 }
             }
@@ -103,7 +105,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
         {
             while (progressBarUpdating.Value < 39)
             {
-                progressBarUpdating.Value += 1;
+                StepProgressBar(39);
                 Thread.Sleep(50);
             }
         }
@@ -112,7 +114,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
         {
             while (progressBarUpdating.Value < 59)
             {
-                progressBarUpdating.Value += 1;
+                StepProgressBar(59);
                 Thread.Sleep(2000);
             }
         }
@@ -121,8 +123,21 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
         {
             while (progressBarUpdating.Value < 99)
             {
-                progressBarUpdating.Value += 1;
+                StepProgressBar(99);
                 Thread.Sleep(2000);
+            }
+        }
+        //Step the progress bar on the window's own thread, never past the limit, since the fill
+        //loops run on other threads and may overlap
+        private void StepProgressBar(int limit)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(delegate { StepProgressBar(limit); }));
+            }
+            else if (progressBarUpdating.Value < limit)
+            {
+                progressBarUpdating.Value += 1;
             }
         }
 
