@@ -171,6 +171,19 @@ namespace Calvalin.SOLDAFEN.Tests
             StringAssert.Contains(expectedMessage, message);
         }
 
+        [TestCase("Individualization: 190.004", Result.Success, CidType.Commercial190)]
+        [TestCase("Customer settings: default", Result.DeviceErrorFailedToGetInformation, CidType.Invalid)]
+        public void GetDeviceDataReadsShortOrMissingIndividualization(string individualization, Result expected, CidType expectedCid)
+        {
+            PlatformType platform;
+            CidType cid;
+            string model, serial, firmware, message;
+            WriteProfile("AT*EEVINFO=99 " + individualization);
+            Open();
+            Assert.AreEqual(expected, manager.GetDeviceData(out platform, out cid, out model, out serial, out firmware, out message));
+            Assert.AreEqual(expectedCid, cid);
+        }
+
         [Test]
         public void RssiScanGivesOneResultPerChannel()
         {

@@ -291,6 +291,7 @@ namespace Calvalin.SOLDAFEN.ECP
                             // The reply buffer is sized for AtResult and filled by the native
                             // call.
                             result = (Result)EcpAtSend(deviceHandle, Encoding.ASCII.GetBytes("AT*E2RESET"), 3000, ptr);
+                            Marshal.FreeHGlobal(ptr);
 
                             if (result != Result.Success)
                             {
@@ -298,7 +299,6 @@ namespace Calvalin.SOLDAFEN.ECP
                             }
                             else
                             {
-                                Marshal.FreeHGlobal(ptr);
                                 // Waits 10 seconds before the driver polling starts.
                                 System.Threading.Thread.Sleep(10000);
                             }
@@ -555,9 +555,14 @@ namespace Calvalin.SOLDAFEN.ECP
                     errorMessage = "Can't get device information.";
                     return result;
                 }
-                // This needs at least 50 characters after "Individualization".
+                // This reads at most 50 characters from "Individualization" on.
                 offset = atResponse.IndexOf("Individualization");
-                indResponse = atResponse.Substring(offset, 50);
+                if (offset < 0)
+                {
+                    errorMessage = "Can't get device information.";
+                    return Result.DeviceErrorFailedToGetInformation;
+                }
+                indResponse = atResponse.Substring(offset, Math.Min(50, atResponse.Length - offset));
                 string[] arrayTest;
                 // The capturing groups are kept in the result of Regex.Split, so element 1 is the
                 // first three-digit group. For example, "Individualization: 189.004 ..." splits
@@ -700,8 +705,8 @@ namespace Calvalin.SOLDAFEN.ECP
                     Marshal.Copy(dataOnceFromUnManagedCode.values, values, 0, dataOnceFromUnManagedCode.numSamples);
 
                     // The path of each entry, not the requested path, decides whether the samples
-                    // go into mainValues or diversityValues. Any other path ends the scan with
-                    // RadioErrorUnexpectedRssiResponse.
+                    // go into mainValues or diversityValues. Any other path frees the scan list
+                    // and ends the scan with RadioErrorUnexpectedRssiResponse.
                     if (dataOnceFromUnManagedCode.path == RadioAntennaPath.Main)
                     {
                         rssiScanResults[parseBufferIntoClass].mainValues = new List<float>(values);
@@ -712,6 +717,7 @@ namespace Calvalin.SOLDAFEN.ECP
                     }
                     else
                     {
+                        EcpRadioRssiReleaseScanData(resultsRaw);
                         ErrorEventDispatch("RssiScanExResponse", Result.RadioErrorUnexpectedRssiResponse);
                         return Result.RadioErrorUnexpectedRssiResponse;
                     }

@@ -41,6 +41,17 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
             }
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+
+            // However the box is closed, the timer stops with it.
+            if (timer != null)
+            {
+                timer.Stop();
+            }
+        }
+
         void ButtonOk_Click(object sender, EventArgs e)
         {
             if (timer != null)

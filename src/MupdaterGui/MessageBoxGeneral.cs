@@ -40,6 +40,17 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
             }
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+
+            // However the box is closed, the timer stops with it.
+            if (timer != null)
+            {
+                timer.Stop();
+            }
+        }
+
         public void SetMessage(string message)
         {
             this.tbxGeneralMessage.Text = message;

@@ -225,7 +225,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
                              + "\nOptions: SilentMode="
                              + (isSilentMode ? "ON" : "OFF")
                              + ", AutoUserInterface="
-                             + (isAutoUserInterface ? "ON" : "OFF")
+                             + (this.isAutoUserInterface ? "ON" : "OFF")
                              + ", PrintResultFile="
                              + (printResultFile ? "ON" : "OFF")
                              + "\n";
