@@ -903,7 +903,7 @@ namespace Calvalin.SOLDAFEN.ECP
                 // None.
                 if (null != logFileName && LogType.MaskNone != logtype)
                 {
-                    byte[] logFile = Encoding.ASCII.GetBytes(logFileName == null ? "" : logFileName);
+                    byte[] logFile = Encoding.ASCII.GetBytes(logFileName);
                     result = (Result)EcpSetLogFile(logFile);
                     if (result != Result.Success)
                     {
@@ -923,7 +923,7 @@ namespace Calvalin.SOLDAFEN.ECP
                 {
                     // Serial connections need the USB drivers prepared before the port can be
                     // opened.
-                    result = (Result)SetupDrivers();
+                    result = SetupDrivers();
                     if (result != Result.Success)
                     {
                         ErrorEventDispatch("SetupDrivers", result);
@@ -999,7 +999,7 @@ namespace Calvalin.SOLDAFEN.ECP
 
             try
             {
-                result = (Result)RestoreDrivers();
+                result = RestoreDrivers();
                 if (result != Result.Success)
                 {
                     ErrorEventDispatch("RestoreDrivers", result);

@@ -244,7 +244,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
             }
            
             //stopWMCore application before update
-            StopService("WMCoreService", (int)TimeSpan.FromMilliseconds(10000).TotalMilliseconds);
+            StopService("WMCoreService", 10000);
             //Extract the dll resources to workingpath
             ExtractDllResources();
         }
@@ -293,7 +293,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
             //as there are no human users to open and close the window (i.e. continue)! :)
             if (!isSilentMode)
             {
-                ShowResultDialog((Result)errorCode, isAutoUserInterface, autoUserInterfaceTimeoutInSeconds);
+                ShowResultDialog(errorCode, isAutoUserInterface, autoUserInterfaceTimeoutInSeconds);
             }
             //Must close update result window before the application exits
             if (!isSilentMode)
@@ -314,7 +314,7 @@ namespace Calvalin.SOLDAFEN.MupdaterGui
         public void Clean()
 		{
 			//Start  wmcore app if it is stopped
-			StartService("WMCoreService", (int)TimeSpan.FromMilliseconds(10000).TotalMilliseconds);
+			StartService("WMCoreService", 10000);
 			//finish closecom work
 			//Close ECP device.
 			try {
