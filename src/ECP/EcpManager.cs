@@ -563,13 +563,13 @@ namespace Calvalin.SOLDAFEN.ECP
                     return Result.DeviceErrorFailedToGetInformation;
                 }
                 indResponse = atResponse.Substring(offset, Math.Min(50, atResponse.Length - offset));
-                string[] arrayTest;
+                string[] individualizationTokens;
                 // The capturing groups are kept in the result of Regex.Split, so element 1 is the
                 // first three-digit group. For example, "Individualization: 189.004 ..." splits
                 // into "Individualization: ", "189", "004", " ...". The '.' matches any single
                 // separator character.
-                arrayTest = System.Text.RegularExpressions.Regex.Split(indResponse, @"(\d{3}).(\d{3})");
-                cidResponse = arrayTest[1];
+                individualizationTokens = System.Text.RegularExpressions.Regex.Split(indResponse, @"(\d{3}).(\d{3})");
+                cidResponse = individualizationTokens[1];
             }
             else
             {
@@ -643,7 +643,7 @@ namespace Calvalin.SOLDAFEN.ECP
             EcpRadioRssiScanParameters	parameters;
             IntPtr resultsRaw;
             uint scanResultsRawSize = 0;
-            bool parseNextIsPath = true;
+            bool entryStartsResult = true;
             rssiScanResults = null;
             if (!isOpened)
             {
@@ -668,52 +668,52 @@ namespace Calvalin.SOLDAFEN.ECP
             else
             {
                 rssiScanResults = new List<RssiScanResult>();
-                int parseBufferIntoClass = -1;
+                int resultIndex = -1;
                 for (int i = 0; i < scanResultsRawSize; i++)
                 {
                     // Entries sit back to back in the native buffer, so entry i starts i struct
                     // sizes past resultsRaw. With a 24-byte struct, entry 3 starts 72 bytes in.
                     // ToInt64 keeps the sum from overflowing in a 64-bit process.
                     IntPtr intPtr = new IntPtr(resultsRaw.ToInt64() + (i * Marshal.SizeOf(typeof(EcpRadioRssiScanData))));
-                    EcpRadioRssiScanData dataOnceFromUnManagedCode = (EcpRadioRssiScanData)Marshal.PtrToStructure(intPtr, typeof(EcpRadioRssiScanData));
+                    EcpRadioRssiScanData scanData = (EcpRadioRssiScanData)Marshal.PtrToStructure(intPtr, typeof(EcpRadioRssiScanData));
                     // With MainAndDiversity the native list holds two entries per channel, one per
                     // path. The first entry creates the result and the second fills the same
                     // result. With Main or Diversity alone, each entry creates its own result.
-                    if (parseNextIsPath)
+                    if (entryStartsResult)
                     {
                         //ECP could return for MainAndDiversity data with this sample instead we pass this to Main dan Diversity
-                        rssiScanResults.Insert(++parseBufferIntoClass, new RssiScanResult());
-                        rssiScanResults[parseBufferIntoClass].band = dataOnceFromUnManagedCode.band;
-                        rssiScanResults[parseBufferIntoClass].channel = dataOnceFromUnManagedCode.channel;
-                        rssiScanResults[parseBufferIntoClass].numberOfSamples = dataOnceFromUnManagedCode.numSamples;
-                        rssiScanResults[parseBufferIntoClass].path = path;
+                        rssiScanResults.Insert(++resultIndex, new RssiScanResult());
+                        rssiScanResults[resultIndex].band = scanData.band;
+                        rssiScanResults[resultIndex].channel = scanData.channel;
+                        rssiScanResults[resultIndex].numberOfSamples = scanData.numSamples;
+                        rssiScanResults[resultIndex].path = path;
                         if (path == RadioAntennaPath.MainAndDiversity)
                         {
-                            parseNextIsPath = false;
+                            entryStartsResult = false;
                         }
                             
                     }
                     else
                     {
-                        parseNextIsPath = true;
+                        entryStartsResult = true;
                     }
 
-                    float[] values = new float[dataOnceFromUnManagedCode.numSamples];
+                    float[] values = new float[scanData.numSamples];
                     // The sample values live in native memory owned by the scan list, so they are
                     // copied into managed floats before EcpRadioRssiReleaseScanData frees that
                     // list.
-                    Marshal.Copy(dataOnceFromUnManagedCode.values, values, 0, dataOnceFromUnManagedCode.numSamples);
+                    Marshal.Copy(scanData.values, values, 0, scanData.numSamples);
 
                     // The path of each entry, not the requested path, decides whether the samples
                     // go into mainValues or diversityValues. Any other path frees the scan list
                     // and ends the scan with RadioErrorUnexpectedRssiResponse.
-                    if (dataOnceFromUnManagedCode.path == RadioAntennaPath.Main)
+                    if (scanData.path == RadioAntennaPath.Main)
                     {
-                        rssiScanResults[parseBufferIntoClass].mainValues = new List<float>(values);
+                        rssiScanResults[resultIndex].mainValues = new List<float>(values);
                     }
-                    else if (dataOnceFromUnManagedCode.path == RadioAntennaPath.Diversity)
+                    else if (scanData.path == RadioAntennaPath.Diversity)
                     {
-                        rssiScanResults[parseBufferIntoClass].diversityValues = new List<float>(values);
+                        rssiScanResults[resultIndex].diversityValues = new List<float>(values);
                     }
                     else
                     {
@@ -879,11 +879,11 @@ namespace Calvalin.SOLDAFEN.ECP
         public Result OpenDevice(string logFileName, LogType logtype, DeviceConnectionType connectionType, string comPort, string baudRate, string hostPort)
         {
             Result result;
-            EcpDeviceOpenParametersEx eConnectionType = new EcpDeviceOpenParametersEx();
+            EcpDeviceOpenParametersEx openParameters = new EcpDeviceOpenParametersEx();
 
-            eConnectionType.connectionType = connectionType;
-            eConnectionType.deviceLocation = String.Empty;
-            eConnectionType.baudRate = 0;
+            openParameters.connectionType = connectionType;
+            openParameters.deviceLocation = String.Empty;
+            openParameters.baudRate = 0;
 
             if (isOpened == true)
             {
@@ -933,18 +933,18 @@ namespace Calvalin.SOLDAFEN.ECP
                     {
                         // If the baud rate text is not a number, the value stays 0. Together with
                         // "AUTO" this selects automatic port detection.
-                        eConnectionType.baudRate = Int32.Parse(baudRate);
+                        openParameters.baudRate = Int32.Parse(baudRate);
                     }
                     catch (FormatException ex)
                     {
                         Console.WriteLine(ex.Message);
                     }
 
-                    eConnectionType.connectionType = DeviceConnectionType.Serial;
+                    openParameters.connectionType = DeviceConnectionType.Serial;
 
                     // "AUTO" with no baud rate lets the library find the port itself. Any other
                     // combination opens the named port at the given rate.
-                    if (comPort.CompareTo("AUTO") == 0 && eConnectionType.baudRate == 0)
+                    if (comPort.CompareTo("AUTO") == 0 && openParameters.baudRate == 0)
                     {
                         result = (Result)EcpDeviceOpenPort(ref deviceHandle);
                         if (result != Result.Success)
@@ -957,8 +957,8 @@ namespace Calvalin.SOLDAFEN.ECP
                     {
                         // deviceLocation is marshaled into a 64-byte field, so longer names are
                         // truncated to 63 characters plus the terminator.
-                        eConnectionType.deviceLocation = comPort;
-                        result = (Result)EcpDeviceOpenEx(ref eConnectionType, ref deviceHandle);
+                        openParameters.deviceLocation = comPort;
+                        result = (Result)EcpDeviceOpenEx(ref openParameters, ref deviceHandle);
                         if (result != Result.Success)
                         {
                             ErrorEventDispatch("EcpDeviceOpenEx", result);
@@ -970,8 +970,8 @@ namespace Calvalin.SOLDAFEN.ECP
                 {
                     // For socket connections the host and port text goes into the same 64-byte
                     // location field.
-                    eConnectionType.deviceLocation = hostPort;
-                    result = (Result)EcpDeviceOpenEx(ref eConnectionType, ref deviceHandle);
+                    openParameters.deviceLocation = hostPort;
+                    result = (Result)EcpDeviceOpenEx(ref openParameters, ref deviceHandle);
                     if (result != Result.Success)
                     {
                         ErrorEventDispatch("EcpDeviceOpenEx", result);
